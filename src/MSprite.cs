@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MSprite : MonoBehaviour {
+	public float alpha = 1f;
+}
