@@ -61,7 +61,7 @@ public class QuestTests {
 		Program.Build();
 		PlayerPrefs.SetInt("CurQuest", 2);
 		string last = null;
-		for (int i = 0; i < 4; i++, last = GTAQuestSystem.curQuestName) {
+		for (int i = 0; i < 6; i++, last = GTAQuestSystem.curQuestName) {
 			Act("wait 13");
 			Assert.Contains(GTAQuestSystem.curQuestName, new[] { "Street fight", "Boss again" });
 			Assert.NotEqual(last, GTAQuestSystem.curQuestName);
