@@ -11,7 +11,7 @@ public static class Json {
 		JsonValueKind.Object => e.EnumerateObject().ToDictionary(p => p.Name, p => Read(p.Value)),
 		JsonValueKind.Array => e.EnumerateArray().Select(Read).ToList(),
 		JsonValueKind.String => e.GetString(),
-		JsonValueKind.Number => e.TryGetInt64(out var l) ? l : e.GetDouble(),
+		JsonValueKind.Number => e.TryGetInt64(out var l) ? (object)l : e.GetDouble(),
 		JsonValueKind.Null => null,
 		_ => e.GetBoolean()
 	};
