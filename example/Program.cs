@@ -108,7 +108,7 @@ public static class Program {
 		float seconds = 0;
 		switch (w[0]) {
 			case "wait": seconds = float.Parse(w[1]); break;
-			case "weapon": player.currentWeapon = Object.FindObjectsOfType<Weapon>().First(x => x.name == w[1]); break;
+			case "weapon": player.currentWeapon = Object.FindObjectsOfType<Weapon>().FirstOrDefault(x => x.name == w[1]); break;
 			case "accept": if (GTAQuestSystem.questIsReady && !quests.CurrentQuest.gameObject.activeSelf) GTAQuestSystem.AcceptQuest(); break;
 			case "decline": GTAQuestSystem.DeclineQuest(); break;
 			case "walk": player.transform.position = new Vector3(float.Parse(w[1]), 0, float.Parse(w[2])); break;

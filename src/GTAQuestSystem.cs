@@ -68,7 +68,7 @@ public class GTAQuestSystem : MonoBehaviour
 		int i = PlayerPrefs.GetInt (curquestCounter);
 		// Once the saved index passes the last story quest (e.g. index 3 with three quests),
 		// random quests are chosen.
-		if (i > this.quests.Length - 1 && this.randomQuests != null) {
+		if (i > this.quests.Length - 1 && this.randomQuests != null && this.randomQuests.Length > 0) {
 			int j = 0;
 			// Rerolls until the pick differs from the previous one, unless only one random quest
 			// exists.

@@ -17,6 +17,7 @@ public class IndicateObjOnMap : MonoBehaviour {
     private void OnDisable() {
         if (this.mark) {
             this.mark.target = null;
+            this.mark = null;
         }
     }
 

@@ -46,6 +46,8 @@ public class KillEnemiesJob : MonoBehaviour
 			} else {
 				for (int i = lastIt; i < (lastIt + localCount); i++) {
 					enems [i] = (Instantiate (NpcAsset.Instance.GetExactNpc(ei.keyName), this.transform.position + Vector3.forward * UnityEngine.Random.Range (-5f, 5f) + Vector3.right * UnityEngine.Random.Range (-5f, 5f), new Quaternion ()) as Transform);
+					if (NPCEventMaster.Instance.OnNPCSpawned != null)
+						NPCEventMaster.Instance.OnNPCSpawned(enems [i].GetComponent<CharLife>());
 					enems [i].GetComponent<AICharacter> ().Follow (this.transform.position + Vector3.forward * UnityEngine.Random.Range (-5f, 5f) + Vector3.right * UnityEngine.Random.Range (-5f, 5f));
 				}
 				lastIt += localCount;

@@ -25,7 +25,7 @@ public class PatronsText : MonoBehaviour
     {
         if(chara != null)
         {
-            if(chara.currentWeapon && chara.currentWeapon.maxWeaponAmmo == 0)
+            if(!chara.currentWeapon || chara.currentWeapon.maxWeaponAmmo == 0)
             {
                 txt.enabled = false;
             }
@@ -33,7 +33,8 @@ public class PatronsText : MonoBehaviour
             {
                 txt.enabled = true;
             }
-            txt.text = string.Format(sMask, chara.currentWeapon.WeaponAmmo, chara.currentWeapon.maxWeaponAmmo);
+            if(chara.currentWeapon)
+                txt.text = string.Format(sMask, chara.currentWeapon.WeaponAmmo, chara.currentWeapon.maxWeaponAmmo);
         }
         else
         {

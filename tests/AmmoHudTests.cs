@@ -9,5 +9,7 @@ public class AmmoHudTests {
 		Assert.Contains("ammo 12/48", Program.Act("wait 1"));
 		Program.Act("weapon knife");
 		Assert.Contains("ammo hidden", Program.Act("wait 1"));
+		Program.Act("weapon none");
+		Assert.Contains("ammo hidden", Program.Act("wait 1"));
 	}
 }
