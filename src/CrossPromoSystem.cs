@@ -84,7 +84,6 @@ public class CrossPromoSystem : MonoBehaviour
                 btngame.transform.SetParent(itemsContainer);
                 btngame.transform.localScale = Vector3.one;
                 btngame.UpData(spriteFromPhoto, link, name);
-                return;
             });
             var request = new DownloadRequest
             {

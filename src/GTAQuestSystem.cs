@@ -130,7 +130,7 @@ public class GTAQuestSystem : MonoBehaviour
 	{
 		// The prefab is replaced by a spawned copy, so the array entries keep their original time
 		// and enemy values.
-		this.curQuest = (Instantiate (this.curQuest.transform, Vector3.zero, new Quaternion ()) as Transform).GetComponent<BaseQuest> ();
+		this.curQuest = Instantiate (this.curQuest.transform, Vector3.zero, new Quaternion ()).GetComponent<BaseQuest> ();
 		if (GTAQuestSystem.OnQuestStarted != null) {
 			GTAQuestSystem.OnQuestStarted ();
 		}

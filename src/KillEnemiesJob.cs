@@ -37,7 +37,7 @@ public class KillEnemiesJob : MonoBehaviour
 			int localCount = ei.count;
 			if (ei.isRandom) {
 				for (int i = lastIt; i < (lastIt + localCount); i++) {
-					enems [i] = (Instantiate (NpcAsset.Instance.GetRandomNpc (ei.npcType), this.transform.position + Vector3.forward * UnityEngine.Random.Range (-5f, 5f) + Vector3.right * UnityEngine.Random.Range (-5f, 5f), new Quaternion ()) as Transform);
+					enems [i] = Instantiate (NpcAsset.Instance.GetRandomNpc (ei.npcType), this.transform.position + Vector3.forward * UnityEngine.Random.Range (-5f, 5f) + Vector3.right * UnityEngine.Random.Range (-5f, 5f), new Quaternion ());
 					if (NPCEventMaster.Instance.OnNPCSpawned != null)
 						NPCEventMaster.Instance.OnNPCSpawned(enems [i].GetComponent<CharLife>());
 					enems [i].GetComponent<AICharacter> ().Follow (this.transform.position + Vector3.forward * UnityEngine.Random.Range (-5f, 5f) + Vector3.right * UnityEngine.Random.Range (-5f, 5f));
@@ -45,7 +45,7 @@ public class KillEnemiesJob : MonoBehaviour
 				lastIt += localCount;
 			} else {
 				for (int i = lastIt; i < (lastIt + localCount); i++) {
-					enems [i] = (Instantiate (NpcAsset.Instance.GetExactNpc(ei.keyName), this.transform.position + Vector3.forward * UnityEngine.Random.Range (-5f, 5f) + Vector3.right * UnityEngine.Random.Range (-5f, 5f), new Quaternion ()) as Transform);
+					enems [i] = Instantiate (NpcAsset.Instance.GetExactNpc(ei.keyName), this.transform.position + Vector3.forward * UnityEngine.Random.Range (-5f, 5f) + Vector3.right * UnityEngine.Random.Range (-5f, 5f), new Quaternion ());
 					if (NPCEventMaster.Instance.OnNPCSpawned != null)
 						NPCEventMaster.Instance.OnNPCSpawned(enems [i].GetComponent<CharLife>());
 					enems [i].GetComponent<AICharacter> ().Follow (this.transform.position + Vector3.forward * UnityEngine.Random.Range (-5f, 5f) + Vector3.right * UnityEngine.Random.Range (-5f, 5f));

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class ShopListener : MonoBehaviour
 {
-    public ShopListener() { }
     /// <summary>
     /// The listener subscribes only while enabled, so purchases made while it is disabled are never
     /// handled.
