@@ -125,7 +125,7 @@ public static class Program {
 		var screen = new List<string> {
 			ammo.enabled ? "ammo " + ammo.text : "ammo hidden",
 			(quest ? $"quest {(quest.gameObject.activeSelf ? "running" : "offered")}: {GTAQuestSystem.curQuestName}, {GTAQuestSystem.curQuestTime:0} s, "
-				+ GTAQuestSystem.curQuestEnemies + " enemies" : "no quest") + ", progress " + quests.GetProgerss(),
+				+ GTAQuestSystem.curQuestEnemies + " enemies" : "no quest") + ", progress " + quests.GetProgress(),
 			"minimap marks in use " + Object.FindObjectsOfType<MiniMapMark>().Count(m => m.target),
 			$"gold {PlayerPrefs.GetInt("gold")}, banner ads {Ads(AdsManager.AdType.Banner)}, interstitial ads {Ads(AdsManager.AdType.Interstitial)}",
 			buttons.Length > 0 ? "more apps: " + string.Join("; ", buttons.Select(b => $"{b.label.text} {b.link} {b.icon.sprite.rect.width}x{b.icon.sprite.rect.height}")) : "more apps hidden" };

@@ -28,7 +28,7 @@ public class GTAQuestSystem : MonoBehaviour
 		get{ return this.curQuest;}
 	}
 
-	public static event System.Action OnQuestAvaibaile;
+	public static event System.Action OnQuestAvailable;
 	public static event System.Action OnQuestStarted;
 	public static event System.Action<bool> OnQuestCompleted;
 
@@ -54,13 +54,13 @@ public class GTAQuestSystem : MonoBehaviour
 			// means offered after t=112.
 			if (Time.time > GTAQuestSystem.questTimeStamp + this.questInterval) 
 			{
-				this.PreperQuest ();
+				this.PrepareQuest ();
 			}
 		}
 	}
 
 	//Выбирает и настраивает очередное задание в очереди
-	private void PreperQuest ()
+	private void PrepareQuest ()
 	{
 		// The stamp is reset before any early return, so a missing story quest is retried once per
 		// interval rather than every frame.
@@ -86,8 +86,8 @@ public class GTAQuestSystem : MonoBehaviour
 			curGoldAd = this.curQuest.gold;
 			curXPAd = this.curQuest.xp;
 			GTAQuestSystem.questIsReady = true;
-			if (GTAQuestSystem.OnQuestAvaibaile != null) {
-				GTAQuestSystem.OnQuestAvaibaile ();
+			if (GTAQuestSystem.OnQuestAvailable != null) {
+				GTAQuestSystem.OnQuestAvailable ();
 			}
 		}else if (this.quests == null || i < 0 || i > this.quests.Length - 1 || this.quests [i] == null) {
 			return;
@@ -104,8 +104,8 @@ public class GTAQuestSystem : MonoBehaviour
 			curGoldAd = this.quests [i].gold;
 			curXPAd = this.quests [i].xp;
 			GTAQuestSystem.questIsReady = true;
-			if (GTAQuestSystem.OnQuestAvaibaile != null) {
-				GTAQuestSystem.OnQuestAvaibaile ();
+			if (GTAQuestSystem.OnQuestAvailable != null) {
+				GTAQuestSystem.OnQuestAvailable ();
 			}
 		}
 	}
@@ -136,7 +136,7 @@ public class GTAQuestSystem : MonoBehaviour
 		}
 	}
 
-	public int GetProgerss()
+	public int GetProgress()
 	{
 		return PlayerPrefs.GetInt (GTAQuestSystem.curquestCounter);
 	}
